@@ -1,54 +1,23 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the game as the engine does: the build list, each scene's objects, then frames.
+// Starts the game as the example does: the build list and scenes, the main menu first, then frames.
 static class Play
 {
     public const float Frame = 0.02f;
 
-    public static void Start()
+    // The Android side answers the two switches as set here.
+    public static void Start(int adSwitch = 0, int hbSwitch = 0)
     {
         EngineHost.Reset();
-        EngineHost.AddScene("_MainMenu", () =>
-        {
-            MainMenu menu = Blank("MainMenu").AddComponent<MainMenu>();
-            menu.MainPanel = Blank("MainPanel", false);
-            menu.PannelLoading = Blank("PannelLoading", false);
-        });
-        EngineHost.AddScene("_LevelSelection", null);
-        for (int n = 1; n <= 10; n++)
-        {
-            EngineHost.AddScene("Mission" + n, Mission);
-        }
+        AndroidSide.Answers["AdSwitch"] = adSwitch;
+        AndroidSide.Answers["HbSwitch"] = hbSwitch;
+        Scenes.Register();
         EngineHost.LoadFirstScene();
         EngineHost.Step(Frame);
-    }
-
-    static void Mission()
-    {
-        GameManager manager = Blank("GameManager").AddComponent<GameManager>();
-        foreach (FieldInfo field in typeof(GameManager).GetFields())
-        {
-            if (field.FieldType == typeof(GameObject))
-            {
-                field.SetValue(manager, Blank(field.Name, !field.Name.EndsWith("Pannel")));
-            }
-        }
-        manager.timer = 180f;
-        manager.timerText = Blank("Timer").AddComponent<Text>();
-    }
-
-    public static GameObject Blank(string name, bool active = true)
-    {
-        GameObject go = new GameObject();
-        go.name = name;
-        go.SetActive(active);
-        return go;
     }
 
     public static void Open(string scene)

@@ -1,0 +1,76 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The build list and each scene's objects, as the engine's scenes would hold them. Blank
+/// GameObjects stand for panels and art.
+/// </summary>
+public static class Scenes
+{
+    public static void Register()
+    {
+        EngineHost.AddScene("_MainMenu", MainMenuScene);
+        EngineHost.AddScene("_LevelSelection", LevelSelectionScene);
+        for (int n = 1; n <= 10; n++)
+        {
+            EngineHost.AddScene("Mission" + n, MissionScene);
+        }
+    }
+
+    public static GameObject Blank(string name, bool active = true, string tag = "Untagged")
+    {
+        GameObject go = new GameObject();
+        go.name = name;
+        go.tag = tag;
+        go.SetActive(active);
+        return go;
+    }
+
+    static void MainMenuScene()
+    {
+        MainMenu menu = Blank("MainMenu").AddComponent<MainMenu>();
+        menu.MainPanel = Blank("MainPanel", false);
+        menu.PannelLoading = Blank("PannelLoading", false);
+    }
+
+    static void LevelSelectionScene()
+    {
+        _LevelSelection selection = Blank("LevelSelection").AddComponent<_LevelSelection>();
+        selection.PannelLoading = Blank("PannelLoading", false);
+        for (int n = 2; n <= 10; n++)
+        {
+            typeof(_LevelSelection).GetField("LockImage" + n).SetValue(selection, Blank("LockImage" + n));
+        }
+    }
+
+    // Each panel starts hidden; the map, controls, lights and health bar start shown.
+    static void MissionScene()
+    {
+        GameManager manager = Blank("GameManager").AddComponent<GameManager>();
+        foreach (FieldInfo field in typeof(GameManager).GetFields())
+        {
+            if (field.FieldType == typeof(GameObject))
+            {
+                field.SetValue(manager, Blank(field.Name, !field.Name.EndsWith("Pannel")));
+            }
+        }
+        manager.timer = 180f;
+        manager.timerText = Blank("Timer").AddComponent<Text>();
+
+        GameObject enemy = Blank("EnemyCar", true, "Enemy");
+        enemy.transform.position = new Vector3(0f, 0f, 150f);
+        enemy.AddComponent<Collider>();
+        enemy.AddComponent<RCC_AICarController>();
+
+        GameObject player = Blank("PlayerCar", true, "Player");
+        player.AddComponent<Collider>();
+        CarMovement car = player.AddComponent<CarMovement>();
+        car.player = player;
+        car.enemyCar = enemy;
+        car.CompletePannel = manager.completePannel;
+        car.Controls = manager.Controls;
+        car.KGFMap = manager.KGFMap;
+        car.FailPAnnel = manager.failPannel;
+    }
+}
