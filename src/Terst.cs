@@ -68,7 +68,7 @@ public class Terst : MonoBehaviour
 		public void LockedLevels()
 		{
 			if(Application.loadedLevelName == "Mission1"){
-				PlayerPrefs.SetInt("Mission1",1);
+				PlayerPrefs.SetInt("Mission2",1);
 			}
 			if(Application.loadedLevelName == "Mission2"){
 				PlayerPrefs.SetInt("Mission3",1);
