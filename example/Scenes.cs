@@ -27,6 +27,27 @@ public static class Scenes
         return go;
     }
 
+    /// <summary>
+    /// An object holding the script, each of whose GameObject and Transform fields is a blank
+    /// object of the field's name, as the scene sets them. Panels start hidden.
+    /// </summary>
+    public static T Add<T>(string tag = "Untagged") where T : Component
+    {
+        T script = Blank(typeof(T).Name, true, tag).AddComponent<T>();
+        foreach (FieldInfo field in typeof(T).GetFields())
+        {
+            if (field.FieldType == typeof(GameObject))
+            {
+                field.SetValue(script, Blank(field.Name, !field.Name.EndsWith("Pannel")));
+            }
+            if (field.FieldType == typeof(Transform))
+            {
+                field.SetValue(script, Blank(field.Name).transform);
+            }
+        }
+        return script;
+    }
+
     static void MainMenuScene()
     {
         MainMenu menu = Blank("MainMenu").AddComponent<MainMenu>();
@@ -44,17 +65,10 @@ public static class Scenes
         }
     }
 
-    // Each panel starts hidden; the map, controls, lights and health bar start shown.
+    // The map, controls, lights and health bar start shown.
     static void MissionScene()
     {
-        GameManager manager = Blank("GameManager").AddComponent<GameManager>();
-        foreach (FieldInfo field in typeof(GameManager).GetFields())
-        {
-            if (field.FieldType == typeof(GameObject))
-            {
-                field.SetValue(manager, Blank(field.Name, !field.Name.EndsWith("Pannel")));
-            }
-        }
+        GameManager manager = Add<GameManager>();
         manager.timer = 180f;
         manager.timerText = Blank("Timer").AddComponent<Text>();
 
