@@ -119,7 +119,6 @@ namespace UnityEngine
             }
             Component component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
-            component.name = name;
             components.Add(component);
             EngineHost.Call(component, "Awake");
             return component;

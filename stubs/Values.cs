@@ -43,11 +43,6 @@ namespace UnityEngine
             Vector3 d = a - b;
             return (float)System.Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     // Holds a rotation as Euler angles in degrees; no quaternion arithmetic is needed here.
