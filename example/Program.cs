@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 /// </summary>
 public static class Program
 {
-    const float Frame = 0.02f;
+    public const float Frame = 0.02f;
     static readonly string[] Watched =
     {
         "MainPanel", "PannelLoading", "PausePannel", "completePannel", "failPannel", "KGFMap", "Controls",
@@ -74,7 +74,7 @@ public static class Program
         return Vector3.Distance(a.transform.position, b.transform.position);
     }
 
-    static void Run(float seconds)
+    public static void Run(float seconds)
     {
         for (float t = 0f; t < seconds - Frame / 2; t += Frame)
         {
@@ -86,12 +86,13 @@ public static class Program
     {
         Console.WriteLine("== " + step);
         Console.WriteLine("   scene " + Application.loadedLevelName + ", timeScale " + Time.timeScale);
-        string[] present = Watched.Concat(Enumerable.Range(2, 9).Select(n => "LockImage" + n)).Where(name => EngineHost.Find(name) != null).ToArray();
-        Console.WriteLine("   shown: " + string.Join(" ", present.Where(name => EngineHost.Find(name).activeSelf)));
-        Console.WriteLine("   hidden: " + string.Join(" ", present.Where(name => !EngineHost.Find(name).activeSelf)));
-        if (EngineHost.Find("Timer") != null)
+        GameObject[] present = Watched.Concat(Enumerable.Range(2, 9).Select(n => "LockImage" + n)).Select(EngineHost.Find).Where(go => go != null).ToArray();
+        Console.WriteLine("   shown: " + string.Join(" ", present.Where(go => go.activeSelf).Select(go => go.name)));
+        Console.WriteLine("   hidden: " + string.Join(" ", present.Where(go => !go.activeSelf).Select(go => go.name)));
+        GameObject timer = EngineHost.Find("Timer");
+        if (timer != null)
         {
-            Console.WriteLine("   timer " + EngineHost.Find("Timer").GetComponent<UnityEngine.UI.Text>().text);
+            Console.WriteLine("   timer " + timer.GetComponent<UnityEngine.UI.Text>().text);
         }
         Console.WriteLine("   unlocked: " + string.Join(" ", Enumerable.Range(2, 9).Select(n => "Mission" + n).Where(key => PlayerPrefs.GetInt(key) == 1)));
         Console.WriteLine("   Android calls: " + string.Join("; ", AndroidSide.Calls.Skip(callsShown)));

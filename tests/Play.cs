@@ -7,7 +7,7 @@ using Xunit;
 // Starts the game as the example does: the build list and scenes, the main menu first, then frames.
 static class Play
 {
-    public const float Frame = 0.02f;
+    public const float Frame = Program.Frame;
 
     // The Android side answers the two switches as set here; saved prefs come before the launch.
     public static void Start(int adSwitch = 0, int hbSwitch = 0, System.Action savedPrefs = null)
@@ -46,10 +46,7 @@ static class Play
 
     public static void Run(float seconds)
     {
-        for (float t = 0f; t < seconds - Frame / 2; t += Frame)
-        {
-            EngineHost.Step(Frame);
-        }
+        Program.Run(seconds);
     }
 
     public static bool Shown(string name)
