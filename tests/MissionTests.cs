@@ -64,6 +64,8 @@ public class MissionTests
         EngineHost.Step(Play.Frame);
         Assert.True(enemy.GetComponent<RCC_AICarController>().enabled);
 
+        Play.Enter(player.transform, "Untagged");
+        Assert.False(Play.Shown("completePannel"));
         player.SendMessage("OnTriggerEnter", enemy.GetComponent<Collider>());
         Assert.True(Play.Shown("completePannel"));
         Assert.False(Play.Shown("Controls"));
