@@ -174,17 +174,19 @@ public class GameManager : MonoBehaviour
         timer -= Time.deltaTime;
          
         // complte is set from outside, for example by HealthBar. It is cleared at once so the
-        // coroutine starts only once per signal.
+        // coroutine starts only once per signal. Clearing adBool keeps the timer from failing the
+        // mission during the complete panel's wait.
         if (complte)
         {
          
             StartCoroutine(Pannel());
             complte = false;
+            adBool = false;
         }
 
-        // Once the timer reaches zero this branch runs every frame and calls the ad again each
-        // time, because nothing stops it.
-        if (timer <= 0.0f)
+        // Once the timer reaches zero this branch runs a single time, as it clears adBool, so the
+        // ad is called once.
+        if (timer <= 0.0f && adBool)
         {
             failPannel.SetActive(true);
             ExternalAndroidController.Inter.ObAd("yuansheng");
@@ -197,6 +199,7 @@ public class GameManager : MonoBehaviour
             Time.timeScale = 0.0f;
             if (adBool == true)
             {
+                adBool = false;
             }
         }
 

@@ -24,6 +24,9 @@ public class GameManagerTests
         Assert.False(Play.Shown("Controls"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("0:0", TimerText());
+        int calls = AndroidSide.Calls.Count;
+        Play.Run(1f);
+        Assert.Equal(calls, AndroidSide.Calls.Count);
     }
 
     [Fact]
@@ -31,6 +34,7 @@ public class GameManagerTests
     {
         Play.Mission(3);
         GameManager manager = Object.FindObjectOfType<GameManager>();
+        manager.timer = 2f;
         manager.complte = true;
         Play.Run(1f);
         Assert.Equal(1, PlayerPrefs.GetInt("Mission4"));
@@ -51,6 +55,7 @@ public class GameManagerTests
         Assert.False(Play.Shown("completePannel"));
         Play.Run(0.2f);
         Assert.True(Play.Shown("completePannel"));
+        Assert.False(Play.Shown("failPannel"));
         Assert.Equal(0f, Time.timeScale);
     }
 
