@@ -17,6 +17,7 @@ public class MoveBiker : MonoBehaviour
     /// </summary>
     public static int bikes;
     bool once;
+    bool fallen;
 
     public GameObject Lights;
     public GameObject KGFMap;
@@ -98,12 +99,12 @@ public class MoveBiker : MonoBehaviour
     void OnCollisionEnter(Collision other)
     {
 
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && !fallen)
         {
             anim.SetBool("Fall", true);
             a = false;
-            // Each Player collision counts, so hitting the same biker twice also reaches the
-            // total.
+            // Only the first Player collision counts, so each biker is knocked down once.
+            fallen = true;
             bikes = bikes + 1;
         }
     }

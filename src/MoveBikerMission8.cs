@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// A gang of bikers shares the static gangbike count. More than 2 hits in total, so 3, completes
-/// the mission.
+/// A gang of bikers shares the static gangbike count. More than 2 bikers knocked down, so 3,
+/// completes the mission.
 /// </summary>
 public class MoveBikerMission8 : MonoBehaviour
 {
@@ -14,6 +14,7 @@ public class MoveBikerMission8 : MonoBehaviour
 
     public static int gangbike;
     bool once;
+    bool fallen;
 
     public GameObject Lights;
 
@@ -96,11 +97,13 @@ public class MoveBikerMission8 : MonoBehaviour
     void OnCollisionEnter(Collision other)
     {
 
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && !fallen)
         {
             anim.SetBool("Fall", true);
             a = false;
-            // Repeated hits on the same biker also raise the shared total.
+            // Only the first Player collision counts, so repeated hits on the same biker do not
+            // raise the shared total.
+            fallen = true;
             gangbike = gangbike + 1;
         }
     }

@@ -215,12 +215,13 @@ public class MissionTests
     }
 
     [Fact]
-    public void MoveBikerCompletesAfterTwoHitsInAll()
+    public void MoveBikerCompletesOnceTwoBikersAreDown()
     {
         Play.Mission(7);
         MoveBiker first = Biker<MoveBiker>(200f);
         MoveBiker second = Biker<MoveBiker>(200f);
         EngineHost.Step(Play.Frame);
+        Play.Hit(first, "Player");
         Play.Hit(first, "Player");
         Play.Run(3.5f);
         Assert.False(first.CompletePannel.activeSelf);
@@ -236,17 +237,19 @@ public class MissionTests
     }
 
     [Fact]
-    public void MoveBikerMission8CompletesAfterThreeHitsAndATriggerFailsWithTheMapOn()
+    public void MoveBikerMission8CompletesOnceThreeBikersAreDownAndATriggerFailsWithTheMapOn()
     {
         Play.Mission(8);
         MoveBikerMission8 gang = Biker<MoveBikerMission8>(200f);
         MoveBikerMission8 other = Biker<MoveBikerMission8>(200f);
+        MoveBikerMission8 third = Biker<MoveBikerMission8>(200f);
         EngineHost.Step(Play.Frame);
         Play.Hit(gang, "Player");
         Play.Hit(other, "Player");
+        Play.Hit(gang, "Player");
         Play.Run(3.5f);
         Assert.False(gang.CompletePannel.activeSelf);
-        Play.Hit(gang, "Player");
+        Play.Hit(third, "Player");
         Play.Run(3.1f);
         Assert.True(gang.CompletePannel.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("Mission9"));
