@@ -110,6 +110,7 @@ public class TruckScript : MonoBehaviour
 		CamSwitch.SetActive(true);
 		yield return new WaitForSeconds(2);
 		truckCamera.SetActive(true);
+		CamSwitch.SetActive(false);
 		yield return new WaitForSeconds(2);
 		truckCamera.SetActive(false);
 		CamSwitch.SetActive(true);
