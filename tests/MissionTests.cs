@@ -272,6 +272,20 @@ public class MissionTests
         return script;
     }
 
+    // The car goes with the script on it, the effect and wreck stand in its place, and GameManager
+    // shows the complete panel 4 s later and unlocks the next mission.
+    static void WreckReplacesTheCarAndGameManagerCompletes(Component script, string unlocked)
+    {
+        EngineHost.Step(Play.Frame);
+        Assert.True(script == null);
+        Assert.True(EngineHost.Find("TargetCar") == null);
+        Assert.NotNull(EngineHost.Find("Effect(Clone)"));
+        Assert.NotNull(EngineHost.Find("dummyCar(Clone)"));
+        Play.Run(4.1f);
+        Assert.True(Play.Shown("completePannel"));
+        Assert.Equal(1, PlayerPrefs.GetInt(unlocked));
+    }
+
     [Fact]
     public void TruckScriptWakesWithin800AndAHitWrecksTheCarAndCompletes()
     {
@@ -286,14 +300,7 @@ public class MissionTests
         Assert.True(ai.enabled);
 
         Play.Hit(truck, "Player");
-        EngineHost.Step(Play.Frame);
-        Assert.True(truck == null);
-        Assert.True(EngineHost.Find("TargetCar") == null);
-        Assert.NotNull(EngineHost.Find("Effect(Clone)"));
-        Assert.NotNull(EngineHost.Find("dummyCar(Clone)"));
-        Play.Run(4.1f);
-        Assert.True(Play.Shown("completePannel"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission8"));
+        WreckReplacesTheCarAndGameManagerCompletes(truck, "Mission8");
     }
 
     [Fact]
@@ -337,13 +344,7 @@ public class MissionTests
         Assert.NotNull(EngineHost.Find("TargetCar"));
 
         Play.Hit(bar, "Player");
-        EngineHost.Step(Play.Frame);
-        Assert.True(bar == null);
-        Assert.True(EngineHost.Find("TargetCar") == null);
-        Assert.NotNull(EngineHost.Find("dummyCar(Clone)"));
-        Play.Run(4.1f);
-        Assert.True(Play.Shown("completePannel"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Mission5"));
+        WreckReplacesTheCarAndGameManagerCompletes(bar, "Mission5");
     }
 
     [Fact]
