@@ -22,7 +22,7 @@ public class AddForce : MonoBehaviour
 	void  Start(){
 
         // If no rigidbody component found, return.
-        if (!(bool)GetComponent<Rigidbody>())
+        if (!GetComponent<Rigidbody>())
             return;
 
             // Generate random force.

@@ -16,7 +16,7 @@ public class FlashLight : MonoBehaviour
     {
 
         // If no light component found, return.
-        if (!(bool)GetComponent<Light>())
+        if (!GetComponent<Light>())
             return;
 
         // Decrease intensity based on time and Light component's intensity.
