@@ -2,19 +2,18 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// MaxHealth is the one that drops on each hit, and CurrentHeath keeps the starting 20 as the
-/// divisor.
+/// CurrentHealth drops on each hit, and MaxHealth keeps the starting 20 as the divisor.
 /// </summary>
 public class HealthBarScript : MonoBehaviour
 {
     public Slider HealthBarSlider;
+    public float CurrentHealth { get; set; }
     public float MaxHealth { get; set; }
-    public float CurrentHeath { get; set; }
     // Start is called before the first frame update
     void Start()
     {
-        MaxHealth = 20;
-        CurrentHeath = MaxHealth;
+        CurrentHealth = 20;
+        MaxHealth = CurrentHealth;
     }
 
     void OnCollisionEnter(Collision other)
@@ -24,11 +23,11 @@ public class HealthBarScript : MonoBehaviour
             DoDamage(6);
         }
     }
-    void DoDamage(float MinimizeHealth)
+    void DoDamage(float damage)
     {
-        MaxHealth -= MinimizeHealth;
+        CurrentHealth -= damage;
         HealthBarSlider.value = CalculatedHealth();
-        if (MaxHealth <= 0)
+        if (CurrentHealth <= 0)
         {
             Die();
         }
@@ -37,11 +36,11 @@ public class HealthBarScript : MonoBehaviour
     {
         // This gives a fraction from 0 to 1. For example, after two hits of 6: 8/20 = 0.4, so the
         // slider needs max value 1.
-        return MaxHealth / CurrentHeath;
+        return CurrentHealth / MaxHealth;
     }
     void Die()
     {
-        MaxHealth = 0;
+        CurrentHealth = 0;
         print("Game Is Over");
     }
 
