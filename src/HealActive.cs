@@ -20,7 +20,7 @@ public class HealActive : MonoBehaviour
     {
 
         // Get collider and find the DamageManager component.
-        DamageManager DM = other.GetComponent<Collider>().gameObject.GetComponent<DamageManager>();
+        DamageManager DM = other.gameObject.GetComponent<DamageManager>();
 
         // If Damage Manager found, increase HP with the variable.
         if (DM)
